@@ -65,7 +65,7 @@ namespace UnityEngine
         // Messages are found by name, private or public, as Unity does.
         internal void Send(string message, params object[] args)
         {
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
             {
                 MethodInfo method = behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 method?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null);
