@@ -91,14 +91,14 @@ public class GameEngine : MonoBehaviour
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
-                if (Input.GetTouch(i).phase == TouchPhase.Began)
+                if (tutorial && Input.GetTouch(i).phase == TouchPhase.Began)
                 {
                     tutorial = false;
                     GameObject.Find("Tutorial").SetActive(false);
                 }
             }
 
-            if (Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.UpArrow))
+            if (tutorial && (Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.Space) || Input.GetKeyDown(KeyCode.UpArrow)))
             {
                 tutorial = false;
                 GameObject.Find("Tutorial").SetActive(false);
@@ -159,11 +159,14 @@ public class GameEngine : MonoBehaviour
         go.transform.position = new Vector3(x, -3.61f, 2f);
     }
 
+    // One texture, made on the first call and recoloured after, so OnGUI allocates none.
+    Texture2D texture;
     /// <summary>
     /// Replaces the box background on the shared GUI skin, so every later GUI.Box uses this colour.
     /// </summary>
     void DrawQuad(Rect position, Color color) {
-		Texture2D texture = new Texture2D(1, 1);
+		if (texture == null)
+			texture = new Texture2D(1, 1);
 		texture.SetPixel(0,0,color);
 		texture.Apply();
 		GUI.skin.box.normal.background = texture;

@@ -69,9 +69,9 @@ public class HeroControl : MonoBehaviour
                 spriteRenderer.sprite = sprites[index];
             }
 
-            // Gravity is subtracted per frame, not scaled by deltaTime, and keeps acting after
-            // death.
-            speed -= accel;
+            // Gravity is 0.39 a frame at 60 fps, scaled by deltaTime so that it is the same at any
+            // frame rate, and keeps acting after death.
+            speed -= accel * 60 * Time.deltaTime;
 
             if (!gameEngine.gameOver)
             {

@@ -62,7 +62,7 @@ public class MenuController : MonoBehaviour {
                 else if (rateCollider.OverlapPoint(v2TouchPos))
                 {
                     // The market scheme opens the Android store app instead of a browser.
-                    Application.OpenURL("market://details?q=pname:com.zentevo.flappydoge");
+                    Application.OpenURL("market://details?id=com.zentevo.flappydoge");
                     buttonClick.Play();
                 }
             }
@@ -97,9 +97,12 @@ public class MenuController : MonoBehaviour {
             Application.Quit();
 	}
 
+    // One texture, made on the first call and recoloured after, so OnGUI allocates none.
+    Texture2D texture;
     void DrawQuad(Rect position, Color color)
     {
-        Texture2D texture = new Texture2D(1, 1);
+        if (texture == null)
+            texture = new Texture2D(1, 1);
         texture.SetPixel(0, 0, color);
         texture.Apply();
         GUI.skin.box.normal.background = texture;

@@ -37,6 +37,8 @@ public class JobTests : Play
         Assert.NotNull(Find("objectsAnimation0"));
         Assert.Null(Find("objectsAnimation1"));
         Assert.Equal(0.85f, GUI.boxes.Single().a, 2);
+        // The fade draws with one texture, not a new one each frame.
+        Texture2D background = GUI.skin.box.normal.background;
 
         List<float> heights = new List<float>();
         HashSet<string> sprites = new HashSet<string>();
@@ -52,6 +54,7 @@ public class JobTests : Play
         Assert.Equal(0.2f, heights.Min(), 2);
         Assert.Equal(3, sprites.Count);
         Assert.True(GUI.boxes.Single().a < 0);
+        Assert.Same(background, GUI.skin.box.normal.background);
     }
 
     [Fact]
@@ -99,6 +102,9 @@ public class JobTests : Play
         Assert.Equal(2.95f, Find("points").transform.position.y, 3);
         Assert.Equal(0, Find("Hero").transform.position.y);
         Assert.True(GUI.boxes.Single().a < 0);
+        Texture2D background = GUI.skin.box.normal.background;
+        Host.Frame();
+        Assert.Same(background, GUI.skin.box.normal.background);
 
         foreach (string input in new[] { "touch 100 100", "click 100 100", "key Space", "key UpArrow" })
         {
@@ -108,6 +114,14 @@ public class JobTests : Play
             Do(input);
             Assert.Null(Find("Tutorial"));
         }
+
+        // Two touches and the click a touch device makes of one, all in one frame.
+        Host.Load(1);
+        Input.touches.Add(new Touch { phase = TouchPhase.Began });
+        Input.touches.Add(new Touch { phase = TouchPhase.Began });
+        Input.mouseDown = true;
+        Host.Frame();
+        Assert.Null(Find("Tutorial"));
     }
 
     [Fact]
