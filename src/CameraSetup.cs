@@ -14,7 +14,7 @@ public class CameraSetup : MonoBehaviour {
     void Awake () {
 
         float targetaspect = TargetWidth / TargetHeight;
-        float windowaspect = (float)Screen.width / (float)Screen.height;
+        float windowaspect = (float)Screen.width / Screen.height;
 
         // Orthographic size is half the view height in units. At 720 px and 100 px per unit that
         // is 3.6, so the full target height is shown.
