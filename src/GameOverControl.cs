@@ -21,7 +21,7 @@ public class GameOverControl : MonoBehaviour {
     public GameObject medal;
     public float speed = 20f;
     float timer = -1;
-    float timer2 = -1;
+    float loseTime = -1;
     bool down = true;
 
 	// Use this for initialization
@@ -38,12 +38,12 @@ public class GameOverControl : MonoBehaviour {
 	void Update () {
 		if(gameEngine.gameOver)
 		{
-			// A timer2 of -1 marks the first game-over frame, so the medal is chosen once.
+			// A loseTime of -1 marks the first game-over frame, so the medal is chosen once.
 			// Thresholds are 50, 30, 15 and 5 for medals[4] down to medals[1], so 20 points gives
 			// medals[2]. The array needs five sprites.
-			if (timer2 == -1)
+			if (loseTime == -1)
 			{
-                timer2 = Time.timeSinceLevelLoad;
+                loseTime = Time.timeSinceLevelLoad;
 
                 if (gameEngine.points >= 50)
                     medal.GetComponent<SpriteRenderer>().sprite = medals[4];
@@ -58,7 +58,7 @@ public class GameOverControl : MonoBehaviour {
             }
 
             // The panel waits 0.6 s after losing before it appears.
-            if (Time.timeSinceLevelLoad > timer2 + 0.6f)
+            if (Time.timeSinceLevelLoad > loseTime + 0.6f)
             {
 
                 // The black layer is activated once, so the panel sound plays only on that frame.
