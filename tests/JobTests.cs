@@ -5,11 +5,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test for each job of the game, J1 to J11.
+// One test for each job of the game.
 public class JobTests : Play
 {
     [Fact]
-    public void J1_CameraFitsTheTargetAndBarsANarrowWindow()
+    public void CameraFitsTheTargetAndBarsANarrowWindow()
     {
         CameraSetup setup = Get<CameraSetup>("camera");
         Assert.Equal(3.6f, Camera.main.orthographicSize, 4);
@@ -29,7 +29,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J2_MenuPlacesItsPartsAnimatesAndFadesIn()
+    public void MenuPlacesItsPartsAnimatesAndFadesIn()
     {
         Do("wait 0.1");
         Assert.Equal(3.6f, Find("logo").transform.position.y, 3);
@@ -58,7 +58,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J3_TouchOrClickOnStartLoadsTheGame()
+    public void TouchOrClickOnStartLoadsTheGame()
     {
         Assert.Equal("LoadLevel 1", Printed("touch 490 210"));
         Assert.NotNull(Find("Hero"));
@@ -68,7 +68,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J4_MenuLinksOpenTheirAddresses()
+    public void MenuLinksOpenTheirAddresses()
     {
         Assert.StartsWith("OpenURL market://details?", Printed("touch 790 210"));
         Assert.Equal("OpenURL http://www.twitter.com/sample_dev_one", Printed("click 540 80"));
@@ -77,7 +77,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J5_EscapeLeavesTheGameAndQuitsTheMenu()
+    public void EscapeLeavesTheGameAndQuitsTheMenu()
     {
         Host.Load(1);
         Assert.Equal("LoadLevel 0", Printed("key Escape"));
@@ -89,7 +89,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J6_GameSetsUpAndWaitsForTheFirstInput()
+    public void GameSetsUpAndWaitsForTheFirstInput()
     {
         Host.Load(1);
         Do("wait 1");
@@ -125,7 +125,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J7_TapsLiftTheHeroAgainstGravityBelowTheTopEdge()
+    public void TapsLiftTheHeroAgainstGravityBelowTheTopEdge()
     {
         Host.Load(1);
         Do("wait 3.2", "key Space");
@@ -162,7 +162,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J8_WorldScrollsAndRenewsWallsAndBackdrops()
+    public void WorldScrollsAndRenewsWallsAndBackdrops()
     {
         Host.Load(1);
         Do("key Space");
@@ -209,7 +209,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J9_EachPassedPairScoresAPointAndTextsFollowTheHero()
+    public void EachPassedPairScoresAPointAndTextsFollowTheHero()
     {
         Host.Load(1);
         Do("key Space");
@@ -241,7 +241,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J10_TouchingTheLandEndsTheGameWithABounceAFlashAndTheHighScore()
+    public void TouchingTheLandEndsTheGameWithABounceAFlashAndTheHighScore()
     {
         Fall();
         Transform hero = Find("Hero").transform;
@@ -262,7 +262,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void J11_PanelComesSettlesAndOffersRetryAndTheMenu()
+    public void PanelComesSettlesAndOffersRetryAndTheMenu()
     {
         Fall();
         float death = Time.timeSinceLevelLoad;
